@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Ring-placement lock. Each ring placed on its target turns its light to the second colour. Once
-/// rings 0–2 are all in place, the lock is marked successful.
+/// rings 0–2 are all in place, the lock is marked successful and its ending runs.
 /// </summary>
 public class ParkController : MonoBehaviour {
 	

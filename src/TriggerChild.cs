@@ -13,6 +13,7 @@ public class TriggerChild : MonoBehaviour {
 			// Only rings 0–2 are checked for success.
 			if(parkController.ringTriggerOpen[0] && parkController.ringTriggerOpen[1] && parkController.ringTriggerOpen[2]) {
 			 	parkController.isSuccess = true;
+			 	parkController.StartCoroutine(parkController.WaitPlayEndAnaimation(0));
 			}
 		}
 		

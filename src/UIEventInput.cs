@@ -1,5 +1,4 @@
 using UnityEngine;
-using KGFUtils.Settings;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KGFUtils.Settings;
 
 /// <summary>
 /// 证件控制器点击事件.

@@ -187,12 +187,13 @@ public class UIEventShop : MonoBehaviour
                 break;
             case "Btn_StoreBack":
                 shopManager.OpenStore(false);
-                shopManager.ChangeShop();
+                if (shopManager.gameScene != GameScene.Start)
+                    shopManager.ChangeShop();
                 break;
             case "Btn_ShopBack":
                 // Both branches close the shop. Only outside the Start scene is ChangeShop called
                 // as well.
-                if (shopManager.gameScene == ShopManager.GameScene.Start)
+                if (shopManager.gameScene == GameScene.Start)
                     shopManager.OpenShop(false);
                 else
                 {

@@ -1,0 +1,6 @@
+public enum GameScene {
+	Start,
+	MainGame,
+	UIPanel,
+	Tutorials
+}
