@@ -134,6 +134,8 @@ public static class Scenes {
 		camera.AddComponent<UICamera>();
 		camera.transform.position = new Vector3(0, 10, -10);
 
+		// The shop comes first: it reads the saved flags before the pickups start.
+		var shop = game.shopManager = Shop(scene, game);
 		var pictures = Go("Pictures");
 		var manager = game.picturesManager = Add<PicturesManager>("PicturesManager");
 		manager.gameScene = GameScene.MainGame;
@@ -164,7 +166,6 @@ public static class Scenes {
 			Icon(keys.transform.GetChild(i).gameObject);
 		}
 
-		var shop = game.shopManager = Shop(scene, game);
 		shop.picMapUpdateKGF = pictures;
 		shop.guideUpdateKGF = keys;
 		shop.diaryUpdateKGF = Go("Diaries");

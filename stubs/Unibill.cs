@@ -1,5 +1,5 @@
 // Stand-in for the Unibill store plug-in. No store is here: the items come from the inventory
-// resource, answers arrive a frame later, and every purchase answers unpaid (onPurchaseFailed)
+// resource, answers arrive half a second later, and every purchase answers unpaid (onPurchaseFailed)
 // unless a test's own call has set pays.
 using System;
 using System.Collections.Generic;
@@ -19,15 +19,16 @@ public static class Unibiller {
 	public static PurchasableItem[] AllPurchasableItems;
 	/// <summary>Set only by a test's own call.</summary>
 	public static bool pays;
+	const float answerTime = 0.5f;
 	static Dictionary<string, int> purchases = new Dictionary<string, int>();
 
 	public static void Initialise() {
 		string json = ((TextAsset)Resources.Load("unibillInventory.json")).text;
 		AllPurchasableItems = JsonSerializer.Deserialize<PurchasableItem[]>(json, new JsonSerializerOptions { IncludeFields = true });
-		Engine.Later(() => onBillerReady(UnibillState.SUCCESS));
+		Engine.Later(answerTime, () => onBillerReady(UnibillState.SUCCESS));
 	}
 	public static void initiatePurchase(PurchasableItem item) {
-		Engine.Later(() => {
+		Engine.Later(answerTime, () => {
 			if (!pays) {
 				onPurchaseFailed(item);
 				return;
