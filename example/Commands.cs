@@ -62,7 +62,8 @@ public static class Commands {
 
 	/// <summary>The object's state and what a screen would show of it.</summary>
 	public static string Show(GameObject go) {
-		string text = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
+		string text = go.name + (go.activeInHierarchy ? " active" : " inactive");
+		if (!go.transform.position.Equals(new Vector3())) text += " at " + go.transform.position;
 		if (go.transform.parent.name != "Scene") text += " under " + go.transform.parent.name;
 		foreach (var script in go.GetComponents<Behaviour>()) {
 			text += " | " + script.GetType().Name + (script.enabled ? "" : " disabled") + script switch {
