@@ -191,7 +191,7 @@ public static class Scenes {
 		var useKey = park.AddComponent<UseKey>();
 		useKey.kgfMapIcon = Icon(park);
 		useKey.unLockScripts = control;
-		Clips(park, "Controller", "OpenUp", "Open");
+		Clips(park, "Controller", "OpenUp");
 		control.pickKeyIndex = 10;
 		control.startPosition = Many(3, i => View("RingStart_" + i, i, 0, 0));
 		control.ringGoArray = Many(3, i => View("Ring_" + i, i, 0, 0).gameObject);

@@ -92,9 +92,9 @@ public class ParkController : MonoBehaviour {
 		
 		// The camera hold and the wait below use the same duration, so the key is removed only
 		// after both finish.
-		StartCoroutine(GameTool.WaitAnimationCameraView(animationTrsBall, animation["Open"].length +2));
+		StartCoroutine(GameTool.WaitAnimationCameraView(animationTrsBall, animation["OpenUp"].length +2));
 		
-		yield return new WaitForSeconds(animation["Open"].length +2);
+		yield return new WaitForSeconds(animation["OpenUp"].length +2);
 		
 		//关闭钥匙
 		ball.SetActive(false);

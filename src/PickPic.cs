@@ -40,7 +40,9 @@ public class PickPic : MonoBehaviour {
 			picturesManager.picturesCount++;
 			picturesManager.picturesSaveArray[thisIndex]=0;
 			gameController.SetPicCount();
-			kgfMapIcon.SetVisibility(false);
+			if(kgfMapIcon){
+				kgfMapIcon.SetVisibility(false);
+			}
 			gameObject.SetActive(false);
 		}
 	}

@@ -263,6 +263,10 @@ public class JobTests {
 		Assert.Equal("1/36", Text("PicCountLab"));
 		Assert.Equal(0, Get<PicturesManager>("PicturesManager").picturesSaveArray[4]);
 		Assert.False(Obj("Pic_4").activeSelf);
+		Obj("Pic_5").GetComponentInChildren<KGFMapIcon>().gameObject.SetActive(false);
+		Run("send Pic_5 UpdateKGF", "trigger Pic_5 Player");
+		Assert.Equal("2/36", Text("PicCountLab"));
+		Assert.False(Obj("Pic_5").activeSelf);
 	}
 
 	[Fact]
