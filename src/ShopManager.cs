@@ -33,7 +33,7 @@ public class ShopManager : MonoBehaviour {
 	public UITweener shopTweener;
 	public UITweener isLoadingTweener;
 	void Start(){
-		if(gameScene!=GameScene.Tutorials)	ReadShopDate();
+		if(gameScene!=GameScene.Tutorials)	ReadShopData();
 		else	SetGold();
 		if (Resources.Load("unibillInventory.json") == null)
 		{
@@ -128,11 +128,11 @@ public class ShopManager : MonoBehaviour {
 	}
 	public void WriteShopData(){
 		if(gameScene!=GameScene.Tutorials){
-			string str=carBuyIndex[0]+","+carBuyIndex[1]+","+carBuyIndex[2]+","+carBuyIndex[3]+","+clickFaceBook+","+clickTwitter+","+clickWB;
-			string str2=bulletCount+","+lifeCount+","+saveCount+","+carIndex+","+pictureIsOpen
+			string shopData=carBuyIndex[0]+","+carBuyIndex[1]+","+carBuyIndex[2]+","+carBuyIndex[3]+","+clickFaceBook+","+clickTwitter+","+clickWB;
+			string saveGame=bulletCount+","+lifeCount+","+saveCount+","+carIndex+","+pictureIsOpen
 			+","+pictureMapIsOpen+","+pointMapIsOpen;
-			PlayerPrefs.SetString("ShopData", str);
-			PlayerPrefs.SetString("SaveGame", str2);
+			PlayerPrefs.SetString("ShopData", shopData);
+			PlayerPrefs.SetString("SaveGame", saveGame);
 		}
 	}
 	
@@ -187,10 +187,10 @@ public class ShopManager : MonoBehaviour {
 		}
 	
 	}
-	public void ReadShopDate(){
-		string str=PlayerPrefs.GetString("ShopData");
-		string str2=PlayerPrefs.GetString("SaveGame");
-		if(str2.Length<=0){
+	public void ReadShopData(){
+		string shopData=PlayerPrefs.GetString("ShopData");
+		string saveGame=PlayerPrefs.GetString("SaveGame");
+		if(saveGame.Length<=0){
 			bulletCount=0;
 			lifeCount=0;
 			saveCount=10;
@@ -201,20 +201,20 @@ public class ShopManager : MonoBehaviour {
 			WriteShopData();
 		}
 		else{
-			string[] str3=str2.Split(',');
-			bulletCount=int.Parse(str3[0]);
-			lifeCount=int.Parse(str3[1]);
-			saveCount=int.Parse(str3[2]);
-			carIndex=int.Parse(str3[3]);
-			pictureIsOpen=int.Parse(str3[4]);
-			pictureMapIsOpen=int.Parse(str3[5]);
-			pointMapIsOpen=int.Parse(str3[6]);
+			string[] saveGameValues=saveGame.Split(',');
+			bulletCount=int.Parse(saveGameValues[0]);
+			lifeCount=int.Parse(saveGameValues[1]);
+			saveCount=int.Parse(saveGameValues[2]);
+			carIndex=int.Parse(saveGameValues[3]);
+			pictureIsOpen=int.Parse(saveGameValues[4]);
+			pictureMapIsOpen=int.Parse(saveGameValues[5]);
+			pointMapIsOpen=int.Parse(saveGameValues[6]);
 			if(pictureIsOpen!=0)	buyPicBtnGo.SetActive(false);
 			if(pictureMapIsOpen!=0)	buyPicMapBtnGo.SetActive(false);
 			if(pointMapIsOpen!=0)	buyLevelBtnGO.SetActive(false);
 			
 		}
-		if(str.Length<=0){
+		if(shopData.Length<=0){
 			carBuyIndex[0]=1;
 			carBuyIndex[1]=0;
 			carBuyIndex[2]=0;
@@ -225,14 +225,14 @@ public class ShopManager : MonoBehaviour {
 			WriteShopData();
 		}
 		else{
-			string[] str4=str.Split(',');
-			carBuyIndex[0]=int.Parse(str4[0]);
-			carBuyIndex[1]=int.Parse(str4[1]);
-			carBuyIndex[2]=int.Parse(str4[2]);
-			carBuyIndex[3]=int.Parse(str4[3]);
-			clickFaceBook=int.Parse(str4[4]);
-			clickTwitter=int.Parse(str4[5]);
-			clickWB=int.Parse(str4[6]);
+			string[] shopDataValues=shopData.Split(',');
+			carBuyIndex[0]=int.Parse(shopDataValues[0]);
+			carBuyIndex[1]=int.Parse(shopDataValues[1]);
+			carBuyIndex[2]=int.Parse(shopDataValues[2]);
+			carBuyIndex[3]=int.Parse(shopDataValues[3]);
+			clickFaceBook=int.Parse(shopDataValues[4]);
+			clickTwitter=int.Parse(shopDataValues[5]);
+			clickWB=int.Parse(shopDataValues[6]);
 		}
 		if(clickFaceBook!=1)	faceBookRoot.SetActive(true);
 		else	faceBookRoot.SetActive(false);
