@@ -102,10 +102,10 @@ public class PuzzleController : MonoBehaviour {
 		
 		ChangePuzzleItemCount();//减少物品使用次数
 		
-		// 0 marks diary entry 7 as unlocked; it is also added and made current.
-		diaryManager.diarySaveArray[7] = 0;
-		diaryManager.diary.Add(diaryManager.diaryPrefab[7].transform);
-		diaryManager.currentIndex = 7;
+		// 0 marks the diary entry as unlocked; it is also added and made current.
+		diaryManager.diarySaveArray[getDiaryIndex] = 0;
+		diaryManager.diary.Add(diaryManager.diaryPrefab[getDiaryIndex].transform);
+		diaryManager.currentIndex = getDiaryIndex;
 		
 		isSuccess = true;
 		//播放动画
