@@ -36,13 +36,11 @@ public class PicturesManager : MonoBehaviour {
 		}
 	}
 	public bool IsOpenItems(int startIndex){
-		bool thisbool=false;
-		if(!thisbool){
-			for(int i=0;i<6;i++){
-				if(picturesSaveArray[i+startIndex]!=100)	thisbool=true;
-			}
+		bool isOpen=false;
+		for(int i=0;i<6;i++){
+			if(picturesSaveArray[i+startIndex]!=100)	isOpen=true;
 		}
-		return thisbool;
+		return isOpen;
 	}
 	public void WritePicturesData(){
 		string tempStr=string.Empty;
