@@ -24,9 +24,6 @@ public class PassportDrag : MonoBehaviour {
 				mIsDragging = true;
 				mParent = mTrans.parent;
 				mTrans.parent = DragDropRoot.root;
-				Vector3 pos = mTrans.localPosition;
-				
-				mTrans.localPosition = pos;
 				NGUITools.MarkParentAsChanged(gameObject);
 			}
 			else 
@@ -73,9 +70,6 @@ public class PassportDrag : MonoBehaviour {
 		if (container != null)
 		 {
 			mTrans.parent = container.transform;
-			Vector3 pos = mTrans.localPosition;
-			
-			mTrans.localPosition = pos;
 		}
 		else mTrans.parent = mParent;
 		
