@@ -1,9 +1,9 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static JobTests;
+using static GameTests;
 
-/// <summary>The locks, pickups and effects of the main game (jobs 16 to 21).</summary>
+/// <summary>The locks and effects of the main game.</summary>
 public class LockTests {
 	public LockTests() {
 		PlayerPrefs.DeleteAll();
@@ -13,7 +13,7 @@ public class LockTests {
 	static Vector3 Position(string name) => Obj(name).transform.position;
 
 	[Fact]
-	public void Job16_RingLockGivesTheKeyWhenRingsZeroToTwoArePlaced() {
+	public void RingLockGivesTheKeyWhenRingsZeroToTwoArePlaced() {
 		var cameraHome = Position("MainCamera");
 		Run("trigger Park Player");
 		Assert.Equal("Controller", Get<Animation>("Park").playing);
@@ -31,7 +31,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job16_LostZoneResetAndReplay() {
+	public void LostZoneResetAndReplay() {
 		var cameraHome = Position("MainCamera");
 		Run("trigger Park Player", "set Park triggerIndex 1", "trigger Collider_Top Collider_Sucess", "trigger Collider_Lost Collider_Lost");
 		Assert.Equal("The ring fell", Text("TipsLab"));
@@ -46,7 +46,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job17_SixBlocksInTheirSlotsOpenTheSchool() {
+	public void SixBlocksInTheirSlotsOpenTheSchool() {
 		Run(Enumerable.Range(0, 6).Select(i => "trigger Key_" + i + " Player").ToArray());
 		Run("trigger School Player", "wait 1");
 		Assert.Equal(1, Get<UITweener>("PuzzlePanel").tweenFactor);
@@ -63,7 +63,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job17_NoBlocksTipThenWrongSlotLostAndReset() {
+	public void NoBlocksTipThenWrongSlotLostAndReset() {
 		Run("trigger School Player");
 		Assert.Equal("Find the six blocks first", Text("TipsLab"));
 		Run("click Item_0", "click Item_1");
@@ -79,7 +79,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job18_PassportCode() {
+	public void PassportCode() {
 		foreach (var step in Enumerable.Repeat("click Btn_Arrow_A_Up", 9)) Run(step);
 		Assert.Equal("1", Text("Digit_A"));
 		Run("click Btn_Arrow_B_Up", "click Btn_Arrow_B_Up", "click Btn_Arrow_C_Down", "click Enter");
@@ -92,7 +92,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job19_PassportCardDragsIntoAContainerOrBack() {
+	public void PassportCardDragsIntoAContainerOrBack() {
 		Run("press Card true", "drag Card 0 0", "drag Card 30 0");
 		Assert.Equal("DragDropRoot", Obj("Card").transform.parent.name);
 		Assert.Equal(new Vector3(30, 0, 0), Position("Card"));
@@ -104,7 +104,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job20_BombCode() {
+	public void BombCode() {
 		foreach (var digit in "12345678912") Run("click Input_" + digit);
 		Run("click Bomb_Enter");
 		Assert.True(Obj("Bomb").activeSelf);
@@ -120,7 +120,7 @@ public class LockTests {
 	}
 
 	[Fact]
-	public void Job21_SpriteSheetFacesTheCameraAndSteps() {
+	public void SpriteSheetFacesTheCameraAndSteps() {
 		var material = Get<Renderer>("Fire").material;
 		Assert.Equal(0.25f, material.mainTextureScale.x);
 		Run("wait 0.25");

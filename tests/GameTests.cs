@@ -6,9 +6,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test for each job in jobs.md, numbered by it, driven as the example drives the scenes.</summary>
-public class JobTests {
-	public JobTests() {
+/// <summary>The start menu, shop, coin store, gallery and pickups, driven as the example drives the scenes.</summary>
+public class GameTests {
+	public GameTests() {
 		PlayerPrefs.DeleteAll();
 	}
 
@@ -36,7 +36,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01_SoundOnAtFirstStartThenRestored() {
+	public void SoundOnAtFirstStartThenRestored() {
 		Scenes.Load("Start");
 		Assert.Equal("Sound: On", Text("SoundLab"));
 		Assert.Equal(1, AudioListener.volume);
@@ -47,7 +47,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_LanguageReadAppliedKeptAndBroadcast() {
+	public void LanguageReadAppliedKeptAndBroadcast() {
 		Localization.instance.currentLanguage = "Chinese";
 		Scenes.Load("Start");
 		Assert.Equal(1, Get<StartLevelManager>("StartLevelManager").languageIndex);
@@ -60,7 +60,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_EscapeQuits() {
+	public void EscapeQuits() {
 		Scenes.Load("Start");
 		Run("key Escape");
 		Assert.True(Application.quitRequested);
@@ -69,7 +69,7 @@ public class JobTests {
 	[Theory]
 	[InlineData("Start")]
 	[InlineData("MainGame")]
-	public void Job04_ShopOpensAndCloses(string scene) {
+	public void ShopOpensAndCloses(string scene) {
 		Scenes.Load(scene);
 		Run("click Btn_Shop", "wait 1");
 		Assert.Equal(1, Get<UITweener>("Shop").tweenFactor);
@@ -84,7 +84,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job05_BrowseCarsWithinBounds() {
+	public void BrowseCarsWithinBounds() {
 		Scenes.Load("Start");
 		Run("click Btn_Shop", "click Btn_Pre");
 		Assert.Equal(0, Shop.carIndex);
@@ -101,7 +101,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_BuyCarWithEnoughGold() {
+	public void BuyCarWithEnoughGold() {
 		Scenes.Load("Start");
 		Run("click Btn_Shop", "click Btn_Next", "click Btn_BuyCar");
 		Assert.Equal("4000", Text("GoldLab"));
@@ -112,7 +112,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_BuyCarWithoutGoldOpensStore() {
+	public void BuyCarWithoutGoldOpensStore() {
 		Scenes.Load("Start");
 		Run("wait 0.5", "click Btn_Shop", "click Btn_Next", "click Btn_Next", "click Btn_Next", "click Btn_BuyCar", "wait 1");
 		Assert.Equal(5000, Shop.gold);
@@ -123,7 +123,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_BuySuppliesAndShowThemOnTheHud() {
+	public void BuySuppliesAndShowThemOnTheHud() {
 		Scenes.Load("MainGame");
 		Run("click Btn_Shop", "click Btn_Bullet250", "click Btn_Bullet500", "click Btn_Life10", "click Btn_Life50", "click Btn_Save10", "click Btn_Save50");
 		Assert.Equal(5000 + 50 + 90 + 100 + 450 + 100 + 450, Shop.gold);
@@ -135,14 +135,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_GunStaysUnarmedWithTwoBulletsOrFewer() {
+	public void GunStaysUnarmedWithTwoBulletsOrFewer() {
 		Scenes.Load("MainGame");
 		Run("click Btn_Shop", "click Btn_ShopBack");
 		Assert.False(Obj("Gun").activeSelf);
 	}
 
 	[Fact]
-	public void Job08_BuyUnlocksAndShowThemOnClose() {
+	public void BuyUnlocksAndShowThemOnClose() {
 		Scenes.Load("MainGame");
 		Assert.False(Obj("Pic_0").activeSelf);
 		Assert.False(Obj("Pic_0").GetComponentInChildren<KGFMapIcon>().isVisible);
@@ -157,7 +157,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_LinksOpenEveryTimeAndRewardOnce() {
+	public void LinksOpenEveryTimeAndRewardOnce() {
 		Scenes.Load("Start");
 		string output = Output("click Btn_FaceBook", "click Btn_FaceBook", "click Btn_Twitter", "click Btn_WB", "click Btn_RenbeviaGame", "click Btn_Drive");
 		Assert.Equal(2, output.Split("facebook.com").Length - 1);
@@ -170,7 +170,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_ShopDataReadBackAtNextStart() {
+	public void ShopDataReadBackAtNextStart() {
 		Scenes.Load("MainGame");
 		Run("click Btn_Shop", "click Btn_Next", "click Btn_BuyCar", "click Btn_Bullet250", "click Btn_Life10", "click Btn_Pic", "click Btn_FaceBook");
 		Scenes.Load("MainGame");
@@ -184,7 +184,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_TutorialsNeitherReadsNorWrites() {
+	public void TutorialsNeitherReadsNorWrites() {
 		PlayerPrefs.SetString("SaveGame", "250,10,10,0,0,0,0");
 		Scenes.Load("Tutorials");
 		Assert.Equal(0, Shop.bulletCount);
@@ -194,7 +194,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_CoinStoreOpensOnceReady() {
+	public void CoinStoreOpensOnceReady() {
 		Scenes.Load("Start");
 		Run("click Btn_Store", "wait 1");
 		Assert.Equal(0, Get<UITweener>("Store").tweenFactor);
@@ -209,7 +209,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_StoreIgnoredWhileLoading() {
+	public void StoreIgnoredWhileLoading() {
 		Scenes.Load("Start");
 		Run("wait 0.5", "set ShopManager isLoading true", "click Btn_Store", "wait 1");
 		Assert.Equal(0, Get<UITweener>("Store").tweenFactor);
@@ -218,7 +218,7 @@ public class JobTests {
 	[Theory]
 	[InlineData("Start")]
 	[InlineData("MainGame")]
-	public void Job12_BuyCoinsAnswersUnpaid(string scene) {
+	public void BuyCoinsAnswersUnpaid(string scene) {
 		Scenes.Load(scene);
 		Run("wait 0.5", "click Btn_0.99", "wait 0.2");
 		Assert.True(Shop.isBuyying);
@@ -229,7 +229,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_PaidPurchaseAddsThePackOnlyOnceAtATime() {
+	public void PaidPurchaseAddsThePackOnlyOnceAtATime() {
 		Scenes.Load("Start");
 		Unibiller.pays = true;
 		Obj("Btn_29.99").SendMessage("OnClick");
@@ -241,7 +241,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_GalleryShowsCollectedPicturesAndOpensTheirPages() {
+	public void GalleryShowsCollectedPicturesAndOpensTheirPages() {
 		PlayerPrefs.SetString("PicturesSave", string.Join(",", Enumerable.Range(0, 36).Select(i => i == 7 ? 0 : 100)));
 		Scenes.Load("UIPanel");
 		Assert.True(Get<UISprite>("Picture_7").enabled);
@@ -254,7 +254,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_PicturePickup() {
+	public void PicturePickup() {
 		PlayerPrefs.SetString("SaveGame", "0,0,10,0,1,0,0");
 		Scenes.Load("MainGame");
 		Assert.True(Obj("Pic_4").activeSelf);
@@ -270,7 +270,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job15_KeyPickupAndFullInventory() {
+	public void KeyPickupAndFullInventory() {
 		PlayerPrefs.SetString("SaveGame", "0,0,10,0,0,0,1");
 		Scenes.Load("MainGame");
 		Assert.True(Obj("Key_6").GetComponentInChildren<KGFMapIcon>().isVisible);
